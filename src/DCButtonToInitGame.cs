@@ -1,0 +1,9 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class DCButtonToInitGame : DCButtonToAction {
+
+	public override void ButtonAct () {
+
+	}
+}
