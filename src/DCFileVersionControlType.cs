@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public enum DCFileVersionControlType
+{
+	DCDefault,
+	noControl,
+	overwrite,
+	append,
+	update
+}

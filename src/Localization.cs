@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Localization
+{
+	static public string language = "english";
+}
