@@ -154,6 +154,10 @@ public class DCFileData
 		if (fileBody.GetType () == typeof(Hashtable)) {
 						hashtableVersionUpdate (fileBody as Hashtable, newBody as Hashtable);
 				}
+
+		if (fileBody.GetType () == typeof(Dictionary<string,Hashtable>)) {
+						dicHashtableVersionUpdata (fileBody as Dictionary<string,Hashtable>, newBody as Dictionary<string,Hashtable>);
+				}
 	}
 
 	private void hashtableVersionAppend (Hashtable oldData, Hashtable newData)

@@ -74,6 +74,14 @@ public class ButtonTests : GameTest
 	}
 
 	[Fact]
+	public void InitGameStartsTheUserDataAgain()
+	{
+		DataClass.Instance.userData.todayConquestScore += 10;
+		Click(AddButton<DCButtonToInitGame>("InitGame"));
+		Assert.Equal(0, DataClass.Instance.userData.todayConquestScore);
+	}
+
+	[Fact]
 	public void InstanceMakesNothingForAMissingPrefab()
 	{
 		Add<PrefabProvider>("Prefabs");

@@ -42,6 +42,16 @@ public class VersionControlTests : GameTest
 	}
 
 	[Fact]
+	public void DictionaryBodyIsUpdated()
+	{
+		Dictionary<string, Hashtable> body = new Dictionary<string, Hashtable> { { "a", Table("x", "gone") }, { "dropped", Table("x") } };
+		DCFileData file = new DCFileData("file", body);
+		file.versionControl(Version(DCFileVersionControlType.update, new Dictionary<string, Hashtable> { { "a", Table("x", "y") }, { "b", Table("z") } }));
+		Assert.Equal(new[] { "a", "b" }, Keys(body));
+		Assert.Equal(new[] { "x", "y" }, Keys(body["a"]));
+	}
+
+	[Fact]
 	public void NoControlOrAnotherBodyTypeChangesNothing()
 	{
 		DCFileData file = new DCFileData("file", Table("a"));
