@@ -10,7 +10,6 @@ namespace UnityEngine
 {
 	public enum SystemLanguage
 	{
-		English,
 		Japanese,
 		Korean,
 		Unknown
@@ -42,8 +41,6 @@ namespace UnityEngine
 			{
 				switch (CultureInfo.CurrentUICulture.TwoLetterISOLanguageName)
 				{
-				case "en":
-					return SystemLanguage.English;
 				case "ja":
 					return SystemLanguage.Japanese;
 				case "ko":
@@ -130,7 +127,6 @@ namespace UnityEngine
 			if (!File.Exists(file))
 				return null;
 			TextAsset asset = new TextAsset();
-			asset.name = Path.GetFileName(path);
 			asset.bytes = File.ReadAllBytes(file);
 			return asset;
 		}
