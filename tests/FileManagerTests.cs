@@ -100,12 +100,4 @@ public class FileManagerTests : GameTest
 		Assert.True(DCFileManager.StringToObject<Hashtable>(Convert.ToBase64String(bytes)).ContainsKey("b"));
 		Assert.Contains("<y>2</y>", DCFileManager.Serialize(new DCVector3(1, 2, 3)));
 	}
-
-	internal static string[] Keys(object table)
-	{
-		string[] keys = new string[((IDictionary)table).Count];
-		((IDictionary)table).Keys.CopyTo(keys, 0);
-		Array.Sort(keys);
-		return keys;
-	}
 }

@@ -50,4 +50,12 @@ public class GameTest
 			table[key] = key;
 		return table;
 	}
+
+	protected static string[] Keys(object table)
+	{
+		string[] keys = new string[((IDictionary)table).Count];
+		((IDictionary)table).Keys.CopyTo(keys, 0);
+		Array.Sort(keys);
+		return keys;
+	}
 }

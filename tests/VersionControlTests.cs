@@ -10,11 +10,6 @@ public class VersionControlTests : GameTest
 		return new DCFileData(new Version(1, 0, 0), "file", type, body);
 	}
 
-	static string[] Keys(object table)
-	{
-		return FileManagerTests.Keys(table);
-	}
-
 	[Fact]
 	public void HashtableBodyIsAppendedUpdatedAndOverwritten()
 	{
