@@ -44,8 +44,9 @@ static class Program
 		while ((line = Console.ReadLine()) != null)
 		{
 			GameObject target = GameObject.Find(line);
-			if (target != null && target.GetComponent<Button>() != null)
-				target.GetComponent<Button>().onClick.Invoke();
+			Button button = target == null ? null : target.GetComponent<Button>();
+			if (button != null)
+				button.onClick.Invoke();
 			else
 				Player.Press(line);
 			Player.Frame();
