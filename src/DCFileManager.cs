@@ -61,21 +61,17 @@ public static class DCFileManager
 				target = path;
 			}
 
-			try
+			if (fileCache.ContainsKey (target))
 			{
-				if (fileCache.ContainsKey (target))
-				{
-					(fileCache[target] as DCFileData).writeTime = System.DateTime.Now;
-					EncryptAndSerialize<DCFileData>(Application.persistentDataPath + "/" + target + "_copy.bytes", fileCache[target] as DCFileData);
-					
-					try{ System.IO.File.Delete(Application.persistentDataPath + "/" + target + "_backup.bytes"); } catch {}
-					
-					try{ System.IO.File.Move(Application.persistentDataPath + "/" + target + ".bytes", Application.persistentDataPath + "/" + target + "_backup.bytes"); } catch {}
-					
-					try{ System.IO.File.Move(Application.persistentDataPath + "/" + target + "_copy.bytes", Application.persistentDataPath + "/" + target + ".bytes"); } catch {}
-				}		
-			}
-			catch{}
+				(fileCache[target] as DCFileData).writeTime = System.DateTime.Now;
+				EncryptAndSerialize<DCFileData>(Application.persistentDataPath + "/" + target + "_copy.bytes", fileCache[target] as DCFileData);
+				
+				try{ System.IO.File.Delete(Application.persistentDataPath + "/" + target + "_backup.bytes"); } catch {}
+				
+				try{ System.IO.File.Move(Application.persistentDataPath + "/" + target + ".bytes", Application.persistentDataPath + "/" + target + "_backup.bytes"); } catch {}
+				
+				try{ System.IO.File.Move(Application.persistentDataPath + "/" + target + "_copy.bytes", Application.persistentDataPath + "/" + target + ".bytes"); } catch {}
+			}		
 			
 			
 		}
@@ -93,15 +89,10 @@ public static class DCFileManager
 				target = path;
 			}
 
-			try
-			{
-				if (fileCache.ContainsKey (target)) {
-						(fileCache [target] as DCFileData).writeTime = System.DateTime.Now;
-						EncryptAndSerialize<DCFileData> (Application.persistentDataPath + "/" + target + ".bytes", fileCache [target] as DCFileData);
-				}				
-			}
-			catch
-			{}
+			if (fileCache.ContainsKey (target)) {
+					(fileCache [target] as DCFileData).writeTime = System.DateTime.Now;
+					EncryptAndSerialize<DCFileData> (Application.persistentDataPath + "/" + target + ".bytes", fileCache [target] as DCFileData);
+			}				
 			
 
 		}
@@ -115,9 +106,10 @@ public static class DCFileManager
 
 		public static void writeFileData (string path, DCFileData jbfd)
 		{
+				string target = string.IsNullOrEmpty(userID) ? path : userID + path;
 				jbfd.writeTime = System.DateTime.Now;
-				EncryptAndSerialize<DCFileData> (Application.persistentDataPath + "/" + path + ".bytes", jbfd);
-				fileCache [path] = jbfd;
+				EncryptAndSerialize<DCFileData> (Application.persistentDataPath + "/" + target + ".bytes", jbfd);
+				fileCache [target] = jbfd;
 		}
 
 		public static DCFileData readDCFileData (string path)
@@ -452,9 +444,7 @@ public static class DCFileManager
 				if (file.version >= newFile.version)
 						return;
 		
-				try{
-					file.versionControl (newFile);
-				}catch{}
+				file.versionControl (newFile);
 		}
 
 		#endregion private
@@ -494,6 +484,8 @@ public static class DCFileManager
 		{
 				var des = new DESCryptoServiceProvider ();
 				TextAsset textasset = (TextAsset)Resources.Load (filename, typeof(TextAsset));
+				if (textasset == null)
+						return default(T);
 				using (Stream input = new MemoryStream(textasset.bytes))
 				{
 						using (var cryptoStream = new CryptoStream(input, des.CreateDecryptor (Encoding.UTF8.GetBytes("DES_KEY_"),
