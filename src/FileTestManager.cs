@@ -85,7 +85,6 @@ public class FileTestManager : MonoBehaviour {
 
 	void Refresh()
 	{
-		RankUI rank = FindObjectOfType<RankUI>();
 		if(null != RankUI.Instance)
 		   RankUI.Instance.Refresh();
 	}

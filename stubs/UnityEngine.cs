@@ -34,17 +34,6 @@ namespace UnityEngine
 				copy.Wake(c);
 			return copy;
 		}
-
-		public static T FindObjectOfType<T>() where T : Object
-		{
-			foreach (GameObject o in Player.Scene)
-			{
-				T found = o.activeSelf ? o.GetComponent<T>() : null;
-				if (found != null)
-					return found;
-			}
-			return null;
-		}
 	}
 
 	public class Component : Object
